@@ -20,7 +20,7 @@ namespace com.ibm.team.foundation.core.tracing
             }
         }
 
-        public Logger()
+        private Logger()
         {
             Timestamp = DateTime.Now.ToString("MM/dd/yyyy HH:mm:ss");
             LastKnownTraceSwitch = new TraceSwitch("LoggerTraceLevel", "The switch of the client's logger");
