@@ -34,12 +34,11 @@ namespace com.ibm.team.filesystem.client
         /// Makes the folder the current sandbox, notes the write time of each file under it, then
         /// raises SandboxConnected.
         /// </summary>
-        public SandboxWorkingCopy Connect(String folder)
+        public void Connect(String folder)
         {
             connectedFiles = ReadFiles(folder);
             CurrentSandbox = new SandboxWorkingCopy(folder);
             FilesystemEventMediator.DefaultInstance.Raise(CurrentSandbox, true);
-            return CurrentSandbox;
         }
 
         /// <summary>
