@@ -48,8 +48,8 @@ namespace com.ibm.team.explorer.notification
 
         private ShellNotificationHandler()
         {
-            // Failures are logged and swallowed; the event subscriptions below are made either
-            // way.
+            // Failures are logged and swallowed; the event subscriptions below are made only when
+            // the tray notifier exists, as every login and logout handler calls it.
             try
             {
                 notificationData = new ShellNotificationData();
@@ -68,6 +68,10 @@ namespace com.ibm.team.explorer.notification
             }
             catch (Exception e) {
                 RTCTrace.Msg(TraceLevel.Error, "ShellNotificationHandler: Error creating tray icon " + e);
+            }
+            if (notifier == null)
+            {
+                return;
             }
 
             // These handlers are never unsubscribed in this class, so the instance lives as long
