@@ -14,7 +14,7 @@ namespace com.ibm.team.RTC.NET.diagnostic
     {
         private readonly static string switchName;
         private readonly static AssemblyName assemblyName;
-        private readonly static TraceSwitch swich;
+        private readonly static TraceSwitch traceSwitch;
         public static string Timestamp
         {
             get;
@@ -24,11 +24,11 @@ namespace com.ibm.team.RTC.NET.diagnostic
         {
             get
             {
-                return swich.Level;
+                return traceSwitch.Level;
             }
             set
             {
-                swich.Level = value;
+                traceSwitch.Level = value;
             }
         }
 
@@ -37,7 +37,7 @@ namespace com.ibm.team.RTC.NET.diagnostic
             Assembly assembly = Assembly.GetExecutingAssembly();
             assemblyName = assembly.GetName();
             switchName = assemblyName.Name + "TraceLevel";
-            swich = new TraceSwitch(switchName, "The Switch for assemly" + assemblyName.FullName);
+            traceSwitch = new TraceSwitch(switchName, "The Switch for assemly" + assemblyName.FullName);
             // Copied once at type initialization; later changes to the logger's timestamp are not
             // picked up.
             Timestamp = Logger.DefaultInstance.Timestamp;
@@ -62,7 +62,7 @@ namespace com.ibm.team.RTC.NET.diagnostic
             // Error messages are always written. Other levels are written when either this
             // assembly's switch or the logger's last known switch is at least that level, e.g.
             // Warning lets Error and Warning through but not Info.
-            Trace.WriteLineIf(swich.Level >= level || Logger.DefaultInstance.LastKnownTraceSwitch.Level >= level
+            Trace.WriteLineIf(traceSwitch.Level >= level || Logger.DefaultInstance.LastKnownTraceSwitch.Level >= level
                 || level == TraceLevel.Error, s, source);
         }
 
@@ -70,7 +70,7 @@ namespace com.ibm.team.RTC.NET.diagnostic
         {
             String timestamp = DateTime.Now.ToString("MM/dd/yyyy HH:mm:ss");
             String source = timestamp + " " + assemblyName.Name;
-            Trace.WriteLineIf(swich.Level >= level || Logger.DefaultInstance.LastKnownTraceSwitch.Level >= level
+            Trace.WriteLineIf(traceSwitch.Level >= level || Logger.DefaultInstance.LastKnownTraceSwitch.Level >= level
                 || level == TraceLevel.Error, o, source);
         }
     }
