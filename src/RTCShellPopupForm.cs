@@ -66,25 +66,25 @@ namespace com.ibm.team.explorer.notification
             TaskBarLocation taskLocation = FindTaskBarLocation();
             int y = 0;
             int x = 0;
-            Rectangle sbounds = Screen.PrimaryScreen.WorkingArea;
+            Rectangle workingArea = Screen.PrimaryScreen.WorkingArea;
 
             if(taskLocation == TaskBarLocation.BOTTOM || taskLocation == TaskBarLocation.TOP)
             {
                 x = mouseClickLocation.X;
-                if(((int)x) + (int)Width > (int)sbounds.Width) x = mouseClickLocation.X - (int)Width;
+                if(x + Width > workingArea.Width) x = mouseClickLocation.X - Width;
                 
                 if(taskLocation == TaskBarLocation.BOTTOM)
-                    y = mouseClickLocation.Y - (int)Height - MARGIN;
+                    y = mouseClickLocation.Y - Height - MARGIN;
                 else
                     y = mouseClickLocation.Y + MARGIN;
             }
             else if(taskLocation == TaskBarLocation.RIGHT || taskLocation == TaskBarLocation.LEFT)
             {
                 y = mouseClickLocation.Y;
-                if(((int)y) + (int)Height > (int)sbounds.Height) y = mouseClickLocation.Y - (int)Height;
+                if(y + Height > workingArea.Height) y = mouseClickLocation.Y - Height;
                 
                 if(taskLocation == TaskBarLocation.RIGHT)
-                    x = mouseClickLocation.X - (int)Width - MARGIN;
+                    x = mouseClickLocation.X - Width - MARGIN;
                 else
                     x = mouseClickLocation.X + MARGIN;
             }
@@ -112,9 +112,7 @@ namespace com.ibm.team.explorer.notification
         TaskBarLocation FindTaskBarLocation()
         {
             TaskBarLocation taskDock = TaskBarLocation.BOTTOM;
-            bool primaryScreen;
-            primaryScreen = (Screen.PrimaryScreen.WorkingArea.Width == Screen.PrimaryScreen.Bounds.Width);
-            if (primaryScreen)
+            if (Screen.PrimaryScreen.WorkingArea.Width == Screen.PrimaryScreen.Bounds.Width)
             {
                 if (Screen.PrimaryScreen.WorkingArea.Top > 0)
                 {
