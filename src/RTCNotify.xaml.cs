@@ -175,11 +175,11 @@ namespace com.ibm.team.explorer.notification
 
         public String GetImagePath()
         {
-            String agentDir = this.GetType().Assembly.Location;
+            String assemblyDir = this.GetType().Assembly.Location;
             // Strips the file name, e.g. C:\x\a.dll gives C:\x, then appends resources\RTC.ico.
-            agentDir = agentDir.Substring(0, agentDir.LastIndexOf('\\'));
-            String implDir = agentDir + System.IO.Path.DirectorySeparatorChar + "resources";
-            return implDir + System.IO.Path.DirectorySeparatorChar + "RTC.ico";
+            assemblyDir = assemblyDir.Substring(0, assemblyDir.LastIndexOf('\\'));
+            String resourcesDir = assemblyDir + System.IO.Path.DirectorySeparatorChar + "resources";
+            return resourcesDir + System.IO.Path.DirectorySeparatorChar + ImageCollection.RTC_ICON;
         }
     }
 }
