@@ -64,7 +64,7 @@ namespace com.ibm.team.explorer.notification
             // raises notifyIcon_Disposed.
             notifyIcon = new NotifyIcon(components);
             String trayPath = GetImagePath();
-            // Make the tray icon we want we the RTC icon
+            // Make the RTC icon the tray icon
             notifyIcon.Icon = new Icon(trayPath);
             notifyIcon.Visible = true;
             // Shows the no-repositories text until RecalculateNotifyTooltip runs.
